@@ -27,12 +27,11 @@ public class WMPRemoteControl : IWiiControls
       {
          wii.Connect();
          result = true;
-         if (result)
-            wii.SetLEDs(false,
-                        false,
-                        false,
-                        false
-            );
+         wii.SetLEDs(false,
+                     false,
+                     false,
+                     false
+         );
       }
       catch (Exception)
       {

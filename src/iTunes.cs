@@ -19,7 +19,7 @@ public class iTunes : IWiiControls
         wii = new Wiimote();
         // Handler is wired before Connect, so reports arriving right after connecting are already
         // dispatched.
-        wii.WiimoteChanged += new EventHandler<WiimoteChangedEventArgs>(WiiMoteChanged);
+        wii.WiimoteChanged += WiiMoteChanged;
     }
 
     public bool Connect()
@@ -27,10 +27,8 @@ public class iTunes : IWiiControls
         try
         {
             wii.Connect();
-            bool isConnected = true;
-            // Always true; LEDs are cleared only when Connect did not throw.
-            if (isConnected == true)
-                wii.SetLEDs(false, false, false, false);
+            // LEDs are cleared only when Connect did not throw.
+            wii.SetLEDs(false, false, false, false);
         }
         catch(Exception e)
         {
